@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using Rhino;
 using Rhino.Commands;
-using Rhino.Geometry;
-using Rhino.Input;
-using Rhino.Input.Custom;
 using Rhino.PlugIns;
 
 namespace CSProjectTemplate1
